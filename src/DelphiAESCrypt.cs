@@ -10,7 +10,7 @@ namespace Renmera.Encryption
 
         private static ICryptoTransform GetAES128Transform(byte[] password, bool AsDecryptor)
         {
-            SHA256 Sha256 = new SHA256CryptoServiceProvider();
+            using SHA256 Sha256 = new SHA256CryptoServiceProvider();
             byte[] hash = Sha256.ComputeHash(password);
             
             //Delphi AESCrypt uses SHA256 to create a 32-byte key
@@ -22,10 +22,11 @@ namespace Renmera.Encryption
             Buffer.BlockCopy(hash, 0, key, 0, 16);
 
             //Use the AesCryptoServiceProvider to create the Encryptor/Decryptor
+            using Aes AesProvider = new AesCryptoServiceProvider();
             if (AsDecryptor)
-                return new AesCryptoServiceProvider().CreateDecryptor(key, iv);
+                return AesProvider.CreateDecryptor(key, iv);
             else
-                return new AesCryptoServiceProvider().CreateEncryptor(key, iv);
+                return AesProvider.CreateEncryptor(key, iv);
         }
 
         #endregion
