@@ -31,13 +31,13 @@ namespace Renmera.Encryption
             byte[] salt = Convert.FromBase64String(incomingHashDetails[2]);
             byte[] incomingBytes = Convert.FromBase64String(incomingHashDetails[3]);
 
-            int hmacHashBitLength = new HMACSHA512().HashSize / 8;
+            int hmacHashByteLength = new HMACSHA512().HashSize / 8;
 
-            byte[] hashOfInput = new byte[hmacHashBitLength];
+            byte[] hashOfInput = new byte[hmacHashByteLength];
 
             var hashAlgorithm = Pbkdf2.CallbackFromHmac<HMACSHA512>();
 
-            new Pbkdf2(providedPassword, salt, int.Parse(incomingHashDetails[1]), hashAlgorithm, hmacHashBitLength).Read(hashOfInput);
+            new Pbkdf2(providedPassword, salt, int.Parse(incomingHashDetails[1]), hashAlgorithm, hmacHashByteLength).Read(hashOfInput);
             //compare value
             if (hashOfInput.SequenceEqual(incomingBytes))
             {
@@ -59,11 +59,11 @@ namespace Renmera.Encryption
 
             byte[] passwordBytes = Encoding.Unicode.GetBytes(password);
 
-            int hmacHashBitLength = new HMACSHA512().HashSize / 8;
+            int hmacHashByteLength = new HMACSHA512().HashSize / 8;
 
-            byte[] hash = new byte[hmacHashBitLength];
+            byte[] hash = new byte[hmacHashByteLength];
             var hashAlgorithm = Pbkdf2.CallbackFromHmac<HMACSHA512>();
-            new Pbkdf2(passwordBytes, salt, _iterations, hashAlgorithm, hmacHashBitLength).Read(hash);
+            new Pbkdf2(passwordBytes, salt, _iterations, hashAlgorithm, hmacHashByteLength).Read(hash);
 
             string saltAsBase64 = Convert.ToBase64String(salt);
             string hashAsBase64 = Convert.ToBase64String(hash);
